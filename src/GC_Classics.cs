@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 
 public class GC_Classics : GameControll

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RCC_PSC;
 
 /// <summary>
 /// Tutorial race mode: spawns only the player's car, teaches controls and refuelling, and always

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RCC_PSC;
 
 public class GC_OneVsOne : GameControll {
 

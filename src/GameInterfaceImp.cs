@@ -5,7 +5,7 @@ public class GameInterfaceImp : GameInterface
 {
 
     /// <summary>
-    /// Outside the Garage only Nos and Coin are granted; NosAndLoad is ignored there.
+    /// Outside the Garage only Nos and Coins are granted; NosAndLoad is ignored there.
     /// </summary>
     public override void Reward(string rewardItem)
     {
@@ -24,7 +24,7 @@ public class GameInterfaceImp : GameInterface
                 PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos;
             }
             else
-            if (GameMgr.gt == AdGetType.Coin)
+            if (GameMgr.gt == AdGetType.Coins)
             {
                 PlayerManager.Instance.AddCoins(coinNum);
                 MessageWindow.Instance.ShowMessage("获取 " + coinNum + " 金币.");
@@ -32,7 +32,7 @@ public class GameInterfaceImp : GameInterface
         }
         else
         {
-            if (GameMgr.gt == AdGetType.Coin)
+            if (GameMgr.gt == AdGetType.Coins)
             {
                 PlayerManager.Instance.AddCoins(coinNum);
                 MessageWindow.Instance.ShowMessage("获取 " + coinNum + " 金币.");
@@ -47,7 +47,7 @@ public class GameInterfaceImp : GameInterface
             {
                 PlayerManager.Instance.AddNos(nosNum);
                 MessageWindow.Instance.ShowMessage("获取 " + nosNum + " 氮气.");
-                PanelBase<CarsView>.Instance.UpdateCoins();
+                PanelBase<CarsView>.Instance.UpdateNos();
                 PanelBase<MapView>.Instance.UpdateTopText();
                 PanelBase<ShopView>.Instance.UpdateTopTexts();
             }

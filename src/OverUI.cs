@@ -62,11 +62,11 @@ public class OverView : PanelBase<OverView>
     {
         base.Awake();
         // Sends the player's star total first, then opens the leaderboard.
-        RegisterBtn(btnRank, delegate {
+        RegisterBtn(btnRank, () => {
             GameManager.submitScore("LEADERBOARD_ID_PLACEHOLDER", PlayerManager.Instance.Star);
             GameManager.ShowLeaderboardsRequested();
         });
-        RegisterBtn(btnLevel, delegate {
+        RegisterBtn(btnLevel, () => {
             // Thresholds are strict and checked independently: 6 stars unlocks the first, 25 the
             // first three. Every click re-sends all unlocks already earned.
             if (PlayerManager.Instance.Star > 5)
@@ -94,12 +94,12 @@ public class OverView : PanelBase<OverView>
         RegisterBtn(btnRate, GameManager.RateGame);
         RegisterBtn(btnRate2, GameManager.RateGame);
         RegisterBtn(btnShare, GameManager.ShareOther);
-        RegisterBtn(btnRestart, delegate {
+        RegisterBtn(btnRestart, () => {
             // LoadScene completes at the end of the frame, so the ad call after it still runs.
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             Ads.ads.showCpDelayAd();
         });
-        RegisterBtn(btnNext, delegate {
+        RegisterBtn(btnNext, () => {
             Ads.ads.showCpDelayAd();
             SceneManager.LoadScene("Garage");
         });
@@ -111,6 +111,8 @@ public class OverView : PanelBase<OverView>
         // The number picks the reward: 0 for nitro, 1 for coins.
         RegisterBtn(btnGetFreeNos, OnBtnGetFreeNosClick, 0);
         RegisterBtn(btnGetFreeCoins, OnBtnGetFreeNosClick, 1);
+        RegisterBtn(btnGame1, OnBtnGameClick, 1);
+        RegisterBtn(btnGame2, OnBtnGameClick, 2);
         messageWindow.Init();
     }
     void OnBtnGameClick(int i)

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Xml.Serialization;
 using System;
-using UnityEngine.Rendering;
-using Xft;
 using Random = UnityEngine.Random;
 /// <summary>
 /// Holds two material assets, so changing their properties reaches every renderer that uses them.

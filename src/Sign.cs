@@ -67,8 +67,8 @@ public class Sign : MonoBehaviour
                 Geteds[i].gameObject.SetActive(false);
             }
         }
-        // After six claims no timer starts, so the seventh reward (case 6) is never offered.
-        if (signNum < 6)
+        // Once all seven rewards are claimed no timer starts.
+        if (signNum < btnSigns.Length)
         {
             StartCoroutine("UpdateTime");
         }
@@ -108,7 +108,7 @@ public class Sign : MonoBehaviour
             case 2:
                 PlayerManager.Instance.AddTickets(3);
                 PlayerManager.Instance.AddCoins(5000);
-                MessageWindow.Instance.ShowMessage("获得500金币和3钻石");
+                MessageWindow.Instance.ShowMessage("获得5000金币和3钻石");
                 break;
             case 3:
                 PlayerManager.Instance.AddTickets(4);
@@ -118,7 +118,7 @@ public class Sign : MonoBehaviour
             case 4:
                 PlayerManager.Instance.AddTickets(5);
                 PlayerManager.Instance.AddCoins(10000);
-                MessageWindow.Instance.ShowMessage("获得1000金币和5钻石");
+                MessageWindow.Instance.ShowMessage("获得10000金币和5钻石");
                 break;
             case 5:
                 PlayerManager.Instance.AddTickets(6);
