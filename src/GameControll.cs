@@ -116,8 +116,8 @@ public abstract class GameControll
     }
 
     /// <summary>
-    /// The current car's values go to the player's controller, the track's AI values (when set)
-    /// to the AI cars; the nitro gauge starts full and the info panel shows the track.
+    /// The current car's values go to the player's controller, the track's AI values to the AI
+    /// cars; the nitro gauge starts full and the info panel shows the track.
     /// </summary>
     public void InitPlayer()
     {
@@ -127,21 +127,12 @@ public abstract class GameControll
         playerCarControll.engineTorque = car.CurrentAcc;
         playerCarControll.brakeTorque = car.CurrentBrake;
 
-        // Map.aiMaxSpeed and aiAcc are 0 unless something sets them; the AI prefabs then keep
-        // their own values.
         for (int i = 0; i < cars.Count; i++)
         {
-            if (cars[i] == playerAICarControll)
+            if (cars[i] != playerAICarControll)
             {
-                continue;
-            }
-            RCC_CarControllerV3 carControll = cars[i].GetComponent<RCC_CarControllerV3>();
-            if (map.aiMaxSpeed > 0)
-            {
+                RCC_CarControllerV3 carControll = cars[i].GetComponent<RCC_CarControllerV3>();
                 carControll.maxspeed = map.aiMaxSpeed;
-            }
-            if (map.aiAcc > 0)
-            {
                 carControll.engineTorque = map.aiAcc;
             }
         }
@@ -149,8 +140,11 @@ public abstract class GameControll
         fullTime = car.CurrentFuel;
         PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / car.CurrentFuel;
         // The map keeps the fraction of a second; the texts show hundredths, as the race clock does.
-        PanelBase<GameInfoView>.Instance.Show(map.BestMinute, map.BestSecond, map.BestMillisecond * 100, 1, cars.Count, map.lap);
+        PanelBase<GameInfoView>.Instance.Show(map.BestMinute, map.BestSecond, Mathf.Floor(map.BestMillisecond * 100), 1, cars.Count, map.lap);
         PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos;
+        PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
+        PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
+        PanelBase<GameInfoView>.Instance.txtMilliSecond.text = 0.ToString(mm);
         mapFrist = map.BestMinute == 0 && map.BestSecond == 0 && map.BestMillisecond == 0;
     }
 
@@ -223,10 +217,11 @@ public abstract class GameControll
         {
             txtUpdateTimer = 0;
             PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
-            PanelBase<GameInfoView>.Instance.txtMilliSecond.text = (millisecond * 100).ToString(mm);
+            // Hundredths, cut rather than rounded, so 0.996 shows 99 and never 100.
+            PanelBase<GameInfoView>.Instance.txtMilliSecond.text = Mathf.FloorToInt(millisecond * 100).ToString(mm);
             if (mapFrist)
             {
-                PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = (millisecond * 100).ToString(mm);
+                PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = Mathf.FloorToInt(millisecond * 100).ToString(mm);
             }
         }
     }
@@ -390,6 +385,13 @@ public abstract class GameControll
     public virtual void GameOver()
     {
         start = false;
+        // A mode may end the race in the step that brought second to 60 (GC_WeedOut does, before
+        // it carries the minute).
+        if (second >= 60)
+        {
+            minute += second / 60;
+            second %= 60;
+        }
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
 
@@ -426,8 +428,8 @@ public abstract class GameControll
         oa.star = star;
         oa.minute = minute;
         oa.second = second;
-        // OverView shows hundredths.
-        oa.millisecond = millisecond * 100;
+        // OverView shows hundredths (cut, so they never round up to 100).
+        oa.millisecond = Mathf.Floor(millisecond * 100);
         oa.starCoins = star * 100;
         oa.flyTime = flyTime;
         oa.flyCoins = (int)(flyTime * 20);
