@@ -139,8 +139,7 @@ public abstract class GameControll
 
         fullTime = car.CurrentFuel;
         PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / car.CurrentFuel;
-        // The map keeps the fraction of a second; the texts show hundredths, as the race clock does.
-        PanelBase<GameInfoView>.Instance.Show(map.BestMinute, map.BestSecond, Mathf.Floor(map.BestMillisecond * 100), 1, cars.Count, map.lap);
+        PanelBase<GameInfoView>.Instance.Show(map.BestMinute, map.BestSecond, map.BestMillisecond, 1, cars.Count, map.lap);
         PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos;
         PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
         PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
@@ -395,11 +394,21 @@ public abstract class GameControll
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
 
-        // Map's setters keep each part only when there is none yet or it is smaller.
+        // The map keeps hundredths of a second, as the texts show them. Its setters compare each
+        // part on its own and take any value while a part is 0, so the whole times are compared
+        // here, and a better time first sets every part to 0 so that all its parts are taken.
         Map map = MapManager.Instance.currentMap;
-        map.BestMinute = minute;
-        map.BestSecond = second;
-        map.BestMillisecond = millisecond;
+        float hundredths = Mathf.Floor(millisecond * 100);
+        float best = map.BestMinute * 6000 + map.BestSecond * 100 + map.BestMillisecond;
+        if (best == 0 || minute * 6000 + second * 100 + hundredths < best)
+        {
+            map.BestMinute = 0;
+            map.BestSecond = 0;
+            map.BestMillisecond = 0;
+            map.BestMinute = minute;
+            map.BestSecond = second;
+            map.BestMillisecond = hundredths;
+        }
 
         CalculateCoins();
 

@@ -231,6 +231,7 @@ public class MapView : PanelBase<MapView> {
 		// The tier's track list opens straight after unlocking, then the unlock buttons are
 		// refreshed from the new flags.
 		ShowSelectGameMaps(i);
+		UpdateTopText();
 
 		btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
 		btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);

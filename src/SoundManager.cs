@@ -38,6 +38,7 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void PlayBGM()
     {
+        musicAudioCSource.mute = SetManager.Instance.SoundMute;
         if (SetManager.Instance.SoundMute)
         {
             musicAudioCSource.Stop();
@@ -56,8 +57,16 @@ public class SoundManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The music's volume; it also applies the mute setting, so music that PauseView.HidePanel
+    /// plays again stays silent while muted.
+    /// </summary>
     public float BGMVolume
     {
-        set { musicAudioCSource.volume = value; }
+        set
+        {
+            musicAudioCSource.volume = value;
+            musicAudioCSource.mute = SetManager.Instance.SoundMute;
+        }
     }
 }

@@ -24,22 +24,64 @@ public static class Play
     }
 
     /// <summary>
-    /// Quits and launches again on the same data folder; statics a new process would not keep are
-    /// set back.
+    /// Quits and launches again on the same data folder.
     /// </summary>
     public static void Restart()
     {
         Engine.Reset();
-        GameMgr.bp = BackPanel.Normal;
         Launch();
     }
 
+    /// <summary>
+    /// Loads the Garage as a new process would: the screen to go back to is set back first.
+    /// </summary>
     static void Launch()
     {
+        GameMgr.bp = BackPanel.Normal;
         Engine.LastException = null;
         Scenes.Register();
         SceneManager.LoadScene("Garage");
         Commands.Wait(1);
+    }
+
+    /// <summary>
+    /// A launch after the tutorial: the menu's start button opens the garage.
+    /// </summary>
+    public static void Garage()
+    {
+        Start();
+        PlayerManager.Instance.GuideEd = true;
+        Do("click btnStart", "wait 0.5");
+    }
+
+    /// <summary>
+    /// From the garage: the track is opened and chosen, its tier's list shown and Play pressed, as
+    /// a player would; returns once the race has started (the countdown is over).
+    /// </summary>
+    public static void Race(int mapId)
+    {
+        Map map = MapManager.Instance.mapList[mapId];
+        map.Locked = false;
+        MapManager.Instance.currentMap = map;
+        string[] tiers = { "btnAmateur", "btnUrban", "btnClub", "btnProfessional", "btnClassic" };
+        Do("click btnNext", "wait 0.5", "click " + tiers[GameData.maptier[mapId]], "wait 0.5", "click btnPlay");
+        if (Shown("imgShowAdGetNos"))
+        {
+            Do("click btnCancel");
+        }
+        Until(() => GameMgr.Instance.gameControll != null && GameMgr.Instance.gameControll.start, 20);
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; fails after the given seconds of frames.
+    /// </summary>
+    public static void Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; !done(); i++)
+        {
+            Assert.True(i < seconds / Commands.Step, "timed out");
+            Engine.Frame(Commands.Step);
+        }
     }
 
     /// <summary>
