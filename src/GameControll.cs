@@ -157,7 +157,6 @@ public abstract class GameControll
         RCC_Camera.Instance.playerCar = playerCarControll.transform;
         RCC_Camera.Instance.GetPlayerCar();
 
-        PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / CarManager.Instance.currentCar.CurrentFuel;
         PanelBase<GameView>.Instance.InitInGameScene();
         PanelBase<PauseView>.Instance.SetController();
     }

@@ -33,33 +33,16 @@ public static class Time
     }
 }
 
-public enum KeyCode
-{
-    None = 0, Return = 13, Escape = 27, Space = 32,
-    A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-    UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323
-}
+public enum KeyCode { None = 0, Space = 32 }
 
-// Set by the host: SetAxis, acceleration, PressKey/ReleaseKey (GetKeyDown/GetKeyUp are true during the next frame only).
+// Device tilt is set by the host; no keyboard is attached, so axes read 0 and no key goes down or up.
 public static class Input
 {
-    static Dictionary<string, float> axes = new Dictionary<string, float>();
-    static Dictionary<KeyCode, int> down = new Dictionary<KeyCode, int>(), up = new Dictionary<KeyCode, int>();
-    static HashSet<KeyCode> held = new HashSet<KeyCode>();
     public static Vector3 acceleration { get; set; }
-    public static int touchCount => 0;
-    public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-    public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-    public static void PressKey(KeyCode key) { down[key] = Time.frameCount + 1; held.Add(key); }
-    public static void ReleaseKey(KeyCode key) { up[key] = Time.frameCount + 1; held.Remove(key); }
-    public static bool GetKey(KeyCode key) => held.Contains(key);
-    public static bool GetKeyDown(KeyCode key) => down.GetValueOrDefault(key, -1) == Time.frameCount;
-    public static bool GetKeyUp(KeyCode key) => up.GetValueOrDefault(key, -1) == Time.frameCount;
-    internal static void Clear()
-    {
-        axes.Clear(); down.Clear(); up.Clear(); held.Clear();
-        acceleration = Vector3.zero;
-    }
+    public static float GetAxis(string axisName) => 0;
+    public static bool GetKeyDown(KeyCode key) => false;
+    public static bool GetKeyUp(KeyCode key) => false;
+    internal static void Clear() => acceleration = Vector3.zero;
 }
 
 public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -202,7 +185,7 @@ public class AudioSource : Behaviour
 {
     float vol = 1f;
     internal bool playing;
-    public AudioClip clip, lastOneShot;
+    public AudioClip clip;
     public bool loop, mute, playOnAwake = true;
     public float pitch = 1f;
     public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
@@ -210,10 +193,7 @@ public class AudioSource : Behaviour
     public void Play() => playing = isActiveAndEnabled;
     public void Stop() => playing = false;
     public void Pause() => playing = false;
-    public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-    {
-        if (isActiveAndEnabled) lastOneShot = clip;
-    }
+    public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 }
 
 public class Material : Object
