@@ -147,7 +147,8 @@ public static class Commands
     }
 
     /// <summary>
-    /// The active scene's name, every active Text as "name: text", then the buttons that take input.
+    /// The active scene's name, every active Text or GUIText as "name: text", then the buttons that
+    /// take input.
     /// </summary>
     public static string Show()
     {
@@ -155,9 +156,11 @@ public static class Commands
         foreach (GameObject go in Engine.SceneObjects().Where(o => o.activeInHierarchy))
         {
             Text text = go.GetComponent<Text>();
-            if (text != null && text.enabled)
+            GUIText guiText = go.GetComponent<GUIText>();
+            string shown = text != null && text.enabled ? text.text : guiText != null && guiText.enabled ? guiText.text : null;
+            if (shown != null)
             {
-                sb.Append('\n').Append(go.name).Append(": ").Append(text.text);
+                sb.Append('\n').Append(go.name).Append(": ").Append(shown);
             }
         }
         string[] buttons = Engine.SceneObjects().Where(o => o.activeInHierarchy)

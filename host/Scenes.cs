@@ -234,7 +234,6 @@ public static class Scenes
         Move(over.imgOverSettle, over.stars);
         Move(over.imgUP, over.btnCloseUp, over.btnGarageGift, over.btnGarageNextCar, over.btnGarageUpCar);
         Move(over.imgRate, over.btnRate2, over.btnClose);
-        Hide(over.imgRate);
         foreach (Image star in over.stars)
         {
             star.color = Color.gray;

@@ -30,7 +30,7 @@ public abstract class GameControll
     protected int weedOutTimer;
     protected float txtUpdateTimer;
     protected string mm = "00";
-    protected string m = "";
+    protected string m = ":";
     /// <summary>
     /// True while the track has no best time yet; the best-time texts then follow the race clock.
     /// </summary>
@@ -377,8 +377,8 @@ public abstract class GameControll
     }
 
     /// <summary>
-    /// The race ends: stars by the mode's rule, the best time kept on the track, the results, and
-    /// the AI drives the player's car on behind them.
+    /// The race ends: stars by the mode's rule, the best time of a starred race kept on the track,
+    /// the results, and the AI drives the player's car on behind them.
     /// </summary>
     public virtual void GameOver()
     {
@@ -393,13 +393,14 @@ public abstract class GameControll
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
 
-        // The map keeps hundredths of a second, as the texts show them. Its setters compare each
-        // part on its own and take any value while a part is 0, so the whole times are compared
-        // here, and a better time first sets every part to 0 so that all its parts are taken.
+        // Only a race that gives stars keeps its time. The map keeps hundredths of a second, as the
+        // texts show them. Its setters compare each part on its own and take any value while a part
+        // is 0, so the whole times are compared here, and a better time first sets every part to 0
+        // so that all its parts are taken.
         Map map = MapManager.Instance.currentMap;
         float hundredths = Mathf.Floor(millisecond * 100);
         float best = map.BestMinute * 6000 + map.BestSecond * 100 + map.BestMillisecond;
-        if (best == 0 || minute * 6000 + second * 100 + hundredths < best)
+        if (star > 0 && (best == 0 || minute * 6000 + second * 100 + hundredths < best))
         {
             map.BestMinute = 0;
             map.BestSecond = 0;

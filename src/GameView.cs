@@ -28,6 +28,7 @@ public class GameView : PanelBase<GameView>
 		AddEventDown(btnFullA1, OnDownOnlyInGameScene);
 		AddEventDown(btnFullA2, OnDownOnlyInGameScene);
 		AddEventDown(btnFullW, OnDownOnlyInGameScene);
+		AddEventDown(PanelBase<GameInfoView>.Instance.btnUseFull, OnDownOnlyInGameScene);
 		
 		AddEventAlways(btnBrakeW, OnDownAlwaysInGameScene, OnUpAlwaysInGameScene);
 		AddEventAlways(btnBrakeG, OnDownAlwaysInGameScene, OnUpAlwaysInGameScene);

@@ -100,8 +100,8 @@ public class MapManager
     }
 
     /// <summary>
-    /// Opens every locked track and tier whose star requirement the player's total stars now meet.
-    /// Nothing is ever locked again here.
+    /// Opens every locked track and tier whose star requirement the player's total stars now meet,
+    /// and the first track of every open tier. Nothing is ever locked again here.
     /// </summary>
     public void CheckUnLocked()
     {
@@ -138,6 +138,17 @@ public class MapManager
         if (pm.ClassicLocked && GameData.unLcokedStars[4] <= stars)
         {
             pm.ClassicLocked = false;
+        }
+
+        // An open tier, opened by stars or bought with diamonds, opens its first track.
+        bool[] tierLocked = { pm.AmaterueLocked, pm.UrbanLocked, pm.ClubLocked, pm.ProfessionalLocked, pm.ClassicLocked };
+        for (int level = 0; level < tierLocked.Length; level++)
+        {
+            List<Map> list = GetTierList(level);
+            if (!tierLocked[level] && list.Count > 0 && list[0].Locked)
+            {
+                list[0].Locked = false;
+            }
         }
     }
 

@@ -230,6 +230,7 @@ public class MapView : PanelBase<MapView> {
 
 		// The tier's track list opens straight after unlocking, then the unlock buttons are
 		// refreshed from the new flags.
+		MapManager.Instance.CheckUnLocked();
 		ShowSelectGameMaps(i);
 		UpdateTopText();
 

@@ -107,6 +107,16 @@ public class OverView : PanelBase<OverView>
         RegisterBtn(btnClose, ()=> {
             imgRate.gameObject.SetActive(false);
         });
+        RegisterBtn(btnCloseUp, () => {
+            imgUP.gameObject.SetActive(false);
+        });
+        // The number is the Garage screen to open (BackPanel): the special offer or the cars view.
+        RegisterBtn(btnGarageGift, OnBtnGarageClick, (int)BackPanel.Gift);
+        RegisterBtn(btnGarageNextCar, () => {
+            CarManager.Instance.GetNextCar();
+            OnBtnGarageClick((int)BackPanel.Cars);
+        });
+        RegisterBtn(btnGarageUpCar, OnBtnGarageClick, (int)BackPanel.Cars);
 
         // The number picks the reward: 0 for nitro, 1 for coins.
         RegisterBtn(btnGetFreeNos, OnBtnGetFreeNosClick, 0);
@@ -114,6 +124,11 @@ public class OverView : PanelBase<OverView>
         RegisterBtn(btnGame1, OnBtnGameClick, 1);
         RegisterBtn(btnGame2, OnBtnGameClick, 2);
         messageWindow.Init();
+    }
+    void OnBtnGarageClick(int backPanel)
+    {
+        GameMgr.bp = (BackPanel)backPanel;
+        SceneManager.LoadScene("Garage");
     }
     void OnBtnGameClick(int i)
     {

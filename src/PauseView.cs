@@ -209,6 +209,8 @@ public class PauseView : PanelBase<PauseView> {
         imgPause.gameObject.SetActive(false);
         musicSlider.value = mv;
         soundSlider.value = sv;
+        txtSound.text = !SetManager.Instance.SoundMute ? "On" : "Off";
+        txtBlur.text = !SetManager.Instance.Blur ? "Off" : "On";
     }
 
     public void SetCamera()

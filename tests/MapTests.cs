@@ -52,16 +52,18 @@ public class MapTests
         Assert.Equal("没有足够的钻石", Play.Text("txt"));
         Assert.True(Play.Shown("imgNomal"));
         Assert.True(PlayerManager.Instance.UrbanLocked);
-        PlayerManager.Instance.AddTickets(20);
-        Play.Do("click btnCloseShop", "wait 0.5", "click btnNext", "wait 0.5", "click btnUnLockedUrban", "wait 0.5");
-        Assert.Equal(5, PlayerManager.Instance.Tickets);
-        Assert.Equal("5", Play.Text("txtPlayerTickets"));
-        Assert.False(PlayerManager.Instance.UrbanLocked);
-        Assert.False(View.btnUnLockedUrban.gameObject.activeSelf);
-        Assert.True(View.btnUnLockedClub.gameObject.activeSelf);
+        PlayerManager.Instance.AddTickets(145);
+        Play.Do("click btnCloseShop", "wait 0.5", "click btnNext", "wait 0.5", "click btnUnLockedProfe", "wait 0.5");
+        Assert.Equal(50, PlayerManager.Instance.Tickets);
+        Assert.Equal("50", Play.Text("txtPlayerTickets"));
+        Assert.False(PlayerManager.Instance.ProfessionalLocked);
+        Assert.False(View.btnUnLockedProfe.gameObject.activeSelf);
+        Assert.True(View.btnUnLockedUrban.gameObject.activeSelf);
         Assert.Equal(5, View.mapContainer.childCount);
-        Assert.Same(MapManager.Instance.Urban[0], MapManager.Instance.currentMap);
-        Assert.False(View.btnPlay.interactable);
+        Assert.Same(MapManager.Instance.Professional[0], MapManager.Instance.currentMap);
+        Assert.False(Entry(0).Locked.gameObject.activeSelf);
+        Assert.True(Entry(1).Locked.gameObject.activeSelf);
+        Assert.True(View.btnPlay.interactable);
     }
 
     [Fact]

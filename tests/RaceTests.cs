@@ -47,7 +47,10 @@ public class RaceTests
         Assert.Equal("1", Play.Text("fonts2"));
         Assert.False(Control.start);
         Play.Until(() => Control.start, 3);
-        Play.Do("wait 1");
+        Play.Do("wait 1.5");
+        Assert.Equal("00:", Play.Text("txtMinute"));
+        Assert.Equal("00:", Play.Text("txtBestMinute"));
+        Assert.Equal("01:", Play.Text("txtBestSecond"));
         Assert.True(Play.Shown("btnPause"));
         Assert.False(Play.Shown("fonts2"));
         Assert.True(RCC_Camera.Instance.cam.enabled);
@@ -64,6 +67,9 @@ public class RaceTests
         Assert.Equal("/7", Play.Text("txtCarsNum"));
         Finish(120);
         Results("1", 3, coins);
+        Assert.True(Play.Shown("imgRate"));
+        Play.Do("click btnClose");
+        Assert.False(Play.Shown("imgRate"));
         Map map = MapManager.Instance.mapList[0];
         Assert.Equal(3, map.StarNum);
         Assert.False(MapManager.Instance.mapList[1].Locked);
@@ -178,6 +184,14 @@ public class RaceTests
         Assert.True(Car.drifting);
         Play.Do("up btnBrakeG");
         Assert.False(Car.drifting);
+        Play.Do("tilt 0", "wait 3");
+        float speed = Car.CurrentSpeed;
+        Play.Do("down btnBrakeG", "wait 2");
+        Assert.False(Car.drifting);
+        Assert.True(Car.CurrentSpeed < speed - 40);
+        speed = Car.CurrentSpeed;
+        Play.Do("up btnBrakeG", "wait 2");
+        Assert.True(Car.CurrentSpeed > speed + 20);
     }
 
     [Fact]
@@ -195,7 +209,7 @@ public class RaceTests
         Assert.False(Car.useNOS);
         Assert.False(blur.enabled);
         Assert.Equal(0f, fuel.fillAmount);
-        Play.Do("down btnFullG", "wait 0.1");
+        Play.Do("click btnUseFull", "wait 0.1");
         Assert.True(Car.useNOS);
         Assert.Equal(2, PlayerManager.Instance.Nos);
         Assert.Equal("X2", Play.Text("txtNos"));
@@ -225,14 +239,14 @@ public class RaceTests
         Play.Do("wait 5");
         Assert.Equal(speed, Car.CurrentSpeed);
         Play.Do("click btnResume");
-        Assert.Equal("02", Play.Text("txtSecond"));
+        Assert.Equal("02:", Play.Text("txtSecond"));
         Play.Do("wait 1");
         Assert.False(Play.Shown("imgPause"));
         Assert.True(Car.CurrentSpeed > speed);
         Play.Do("click btnPause", "click btnRestart", "wait 0.1");
         Assert.False(Control.start);
         Play.Until(() => Control.start, 10);
-        Assert.Equal("00", Play.Text("txtSecond"));
+        Assert.Equal("00:", Play.Text("txtSecond"));
         Play.Do("click btnPause", "click btnMenu", "wait 0.5");
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
         Assert.Equal(1f, Time.timeScale);
@@ -243,9 +257,15 @@ public class RaceTests
     public void PauseSettingsKeepSoundBlurCameraAndVolumesAndGiveFreeNitro()
     {
         Play.Garage();
+        Play.Do("click btnSet", "click btnSound", "click btnClose");
         Play.Race(0);
         Play.Do("click btnPause", "click btnShowSet");
         Assert.True(Play.Shown("imgSet"));
+        Assert.Equal("Off", Play.Text("txtSound"));
+        Assert.Equal("On", Play.Text("txtBlur"));
+        Play.Do("click btnSound");
+        Assert.Equal("On", Play.Text("txtSound"));
+        Assert.False(SetManager.Instance.SoundMute);
         Play.Do("click btnSound", "click btnBlur", "set dropCamera 1", "set musicSlider 0.3", "set soundSlider 0.6");
         Assert.Equal("Off", Play.Text("txtSound"));
         Assert.True(SetManager.Instance.SoundMute);
@@ -301,8 +321,17 @@ public class RaceTests
         Play.Do("click btnGetFreeNos", "click btnGetFreeCoins");
         Assert.Equal(nos + 3, PlayerManager.Instance.Nos);
         Assert.Equal(coins + 3000, PlayerManager.Instance.Coins);
-        Play.Do("click btnNext", "wait 0.5");
+        Assert.Equal(0, MapManager.Instance.mapList[4].BestSecond);
+        Play.Do("click btnCloseUp");
+        Assert.False(Play.Shown("imgUP"));
+        Assert.True(Play.Shown("btnNext"));
+        Play.Do("click btnRestart", "wait 0.1");
+        Play.Until(() => Control.start, 10);
+        Play.Do("down btnBrakeG");
+        Finish(21);
+        Play.Do("click btnGarageGift", "wait 0.5");
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.True(Play.Shown("imgSpecial"));
         Assert.Null(Engine.LastException);
     }
 
@@ -318,6 +347,10 @@ public class RaceTests
         Assert.Equal(7, UnityEngine.Object.FindObjectsOfType<RCC_AICarController>().First(c => c.CompareTag("Player")).rank);
         Assert.Equal(0, MapManager.Instance.mapList[0].StarNum);
         Assert.Equal(0, PlayerManager.Instance.Star);
+        Play.Do("click btnGarageNextCar", "wait 0.5");
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.Same(CarManager.Instance.cars[1], CarManager.Instance.currentCar);
+        Assert.True(PanelBase<CarsView>.Instance.UIGameObject.activeSelf);
     }
 
     [Fact]
@@ -339,6 +372,10 @@ public class RaceTests
         Assert.True(PlayerManager.Instance.Coins > coins);
         Assert.Equal(3, map.StarNum);
         Assert.Equal(best.Substring(0, 5), map.BestMinute.ToString("00") + ":" + map.BestSecond.ToString("00"));
+        Play.Do("click btnGarageUpCar", "wait 0.5");
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.Same(CarManager.Instance.cars[0], CarManager.Instance.currentCar);
+        Assert.True(PanelBase<CarsView>.Instance.UIGameObject.activeSelf);
     }
 
     [Fact]

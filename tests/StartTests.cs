@@ -8,7 +8,9 @@ public class StartTests
     {
         Play.Start();
         Assert.True(PanelBase<MenuView>.Instance.UIGameObject.activeInHierarchy);
-        Assert.Contains("buttons: btnStart btnQuit btnMore", Play.Do("show"));
+        string shown = Play.Do("wait 1", "show");
+        Assert.Contains("buttons: btnStart btnQuit btnMore", shown);
+        Assert.Matches(@"\nFPS Display: \d+\.\dms \d+\.\d\dFPS\n", shown);
         Assert.Null(Engine.LastException);
     }
 }

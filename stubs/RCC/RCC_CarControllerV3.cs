@@ -1,5 +1,5 @@
-// Stand-in for Realistic Car Controller's RCC_CarControllerV3: no physics; each fixed step the speed follows the inputs and the car
-// is put on the closed waypoint line of its sibling RCC_AICarController, whose counters it updates.
+// Stand-in for Realistic Car Controller's RCC_CarControllerV3: no physics; each fixed step the speed follows the inputs (the brake
+// wins over the gas) and the car is put on the closed waypoint line of its sibling RCC_AICarController, whose counters it updates.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -63,7 +63,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
         {
             CurrentSpeed = Mathf.Max(gasInput > 0f ? top : 0f, CurrentSpeed - 20f * dt);
         }
-        else if (gasInput > 0f)
+        else if (gasInput > 0f && brakeInput <= 0f)
         {
             CurrentSpeed = Mathf.Min(top, CurrentSpeed + engineTorque / 100f * gasInput * (useNOS ? 2f : 1f) * dt);
         }
