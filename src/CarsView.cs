@@ -300,7 +300,7 @@ public class CarsView : PanelBase<CarsView> {
         {
             SoundManager.Instance.PlayAudio("click");
             btnGetFree.gameObject.SetActive(true);
-            objUnLocked.gameObject.SetActive(true);
+            objUnLocked.gameObject.SetActive(!CarManager.Instance.currentCar.Locked);
             btnNext.gameObject.SetActive(true);
             imgUp.gameObject.SetActive(false);
             btnPreCar.gameObject.SetActive(true);
@@ -401,7 +401,7 @@ public class CarsView : PanelBase<CarsView> {
 
     /// <summary>
     /// The info and unlocked groups are hidden, and Apply is disabled until a swatch is picked. For
-    /// a locked car, only a message is shown and the picker stays closed.
+    /// a locked car, only a message is shown, the picker stays closed and the info panel shows again.
     /// </summary>
     private void OnBtnColorClick() {
         imgCarInfo.gameObject.SetActive(false);
@@ -409,6 +409,7 @@ public class CarsView : PanelBase<CarsView> {
         btnApplyColor.interactable = false;
         if (CarManager.Instance.currentCar.Locked) {
             MessageWindow.Instance.ShowMessage("解锁");
+            imgCarInfo.gameObject.SetActive(true);
         }
         else {
             OnBtnShowColor();
@@ -589,13 +590,6 @@ public class CarsView : PanelBase<CarsView> {
         UIAnimation.Instance.TransfromPosition(imgLevelRct, imgLevelRct.localPosition,imgLevelPos, 0.3f, 0);
         UIAnimation.Instance.TransfromPosition(txtCarNameRct, txtCarNameRct.localPosition,txtCarNamePos,0.3f, 0);
         UpdateTextCarInfo(car);
-        // Bars are normalised to fixed maxima: speed 300, brake 5000, fuel 30, acceleration 8000.
-        // For example, a speed of 150 fills half the bar. Values above a maximum just fill the
-        // bar.
-        imgSpeed.fillAmount = car.CurrentMaxSpeed / 300.0f;
-        imgBrake.fillAmount = car.CurrentBrake / 5000.0f;
-        imgFuel.fillAmount = car.CurrentFuel / 30.0f;
-        imgAcc.fillAmount = car.CurrentAcc / 8000.0f;
         // carLevel must have an entry for every value of car.carLevel cast to int.
         imgLevel.sprite = carLevel[(int)car.carLevel];
        
@@ -613,6 +607,13 @@ public class CarsView : PanelBase<CarsView> {
         txtMaxFuel.text = car.CurrentFuel.ToString();
         txtBrake.text = car.CurrentBrake.ToString();
         txtAcc.text = car.CurrentAcc.ToString();
+        // Bars are normalised to fixed maxima: speed 300, brake 5000, fuel 30, acceleration 8000.
+        // For example, a speed of 150 fills half the bar. Values above a maximum just fill the
+        // bar.
+        imgSpeed.fillAmount = car.CurrentMaxSpeed / 300.0f;
+        imgBrake.fillAmount = car.CurrentBrake / 5000.0f;
+        imgFuel.fillAmount = car.CurrentFuel / 30.0f;
+        imgAcc.fillAmount = car.CurrentAcc / 8000.0f;
 
 
         // Levels are stored from zero, so stored level 0 shows as "Lv.1" and the top level 4 shows

@@ -64,12 +64,12 @@ public class GameInfoView : PanelBase<GameInfoView>
     private void ShowLimitTime(float time, int index)
     {
         // The cast binds before the division, so minutes use integer division: 95.4 gives min 1,
-        // floatSec 35.4, second 35, floatMilSec 0.4.
+        // floatSec 35.4, second 35, floatMilSec 40.
         int min = (int)time / 60;
         float floatSec = time - (min * 60f);
         int second = (int)floatSec;
-        // This is only the fraction of a second, always in [0, 1).
-        float floatMilSec = floatSec - (float)second;
+        // The fraction of a second in hundredths, as the race clock shows it.
+        float floatMilSec = (floatSec - (float)second) * 100;
 
         switch (index)
         {
@@ -93,6 +93,7 @@ public class GameInfoView : PanelBase<GameInfoView>
     public void ShowNiXing()
     {
         show = true;
+        StopCoroutine("Nixing");
         StartCoroutine("Nixing");
     }
     public void HideNiXing()

@@ -201,7 +201,7 @@ public class InputSystem : MonoBehaviour {
             brake = false;
             gas = true;
             carController.handbrakeInput = 0;
-            accelSmooth = 2;
+            accelSmooth = 1.5f;
         }
     }
 }

@@ -119,13 +119,19 @@ public class PauseView : PanelBase<PauseView> {
         SetManager.Instance.SoundMute = !SetManager.Instance.SoundMute;
         // Text and icon show the unmuted state: "On" and a visible icon when not muted.
         txtSound.text = !SetManager.Instance.SoundMute ? "On" : "Off";
-        imgSound.gameObject.SetActive(!SetManager.Instance.SoundMute);
+        if (imgSound)
+        {
+            imgSound.gameObject.SetActive(!SetManager.Instance.SoundMute);
+        }
     }
     void OnBtnBlurClick()
     {
         SetManager.Instance.Blur = !SetManager.Instance.Blur;
         txtBlur.text =  !SetManager.Instance.Blur ?"Off":"On";
-        imgBlur.gameObject.SetActive(SetManager.Instance.Blur);
+        if (imgBlur)
+        {
+            imgBlur.gameObject.SetActive(SetManager.Instance.Blur);
+        }
     }
     void OnBtnOpenGame(int i)
     {

@@ -375,6 +375,7 @@ public class ShopView : PanelBase<ShopView>
         UIGameObject.SetActive(true);
         UpdateTopTexts();
         imgNomal.gameObject.SetActive(false);
+        imgNos.gameObject.SetActive(false);
         imgSpecial.gameObject.SetActive(true);
         CarPos.gameObject.SetActive(false);
         MapView.Instance.HidePanel();

@@ -34,11 +34,12 @@ public class UIStart : MonoBehaviour
             SoundManager.Instance.PlayAudio("RaceStart");
            
             yield return new WaitForSeconds(1f);
-            StartCoroutine(ImageAlpha());
+            StartCoroutine("ImageAlpha");
 
-            // The fade lasts 0.5 seconds, so this wait lets it reach black before the image is
-            // reset to transparent.
+            // The fade lasts 0.5 seconds, so this wait lets it reach black; it is stopped before the
+            // image is reset to transparent, so its last step cannot cover the reset.
             yield return new WaitForSeconds(0.5f);
+            StopCoroutine("ImageAlpha");
             image.color=alfa;
 
             SoundManager.Instance.PlayAudio("lap_count");
@@ -50,8 +51,9 @@ public class UIStart : MonoBehaviour
             SoundManager.Instance.PlayAudio("RaceStart");
            
             yield return new WaitForSeconds(1f);
-            StartCoroutine(ImageAlpha());
+            StartCoroutine("ImageAlpha");
              yield return new WaitForSeconds(0.5f);
+            StopCoroutine("ImageAlpha");
            image.color=alfa;
 
             SoundManager.Instance.PlayAudio("lap_count");
@@ -64,8 +66,9 @@ public class UIStart : MonoBehaviour
             SoundManager.Instance.PlayAudio("RaceStart");
             
             yield return new WaitForSeconds(1f);
-            StartCoroutine(ImageAlpha());
+            StartCoroutine("ImageAlpha");
              yield return new WaitForSeconds(0.5f);
+            StopCoroutine("ImageAlpha");
             image.color=alfa;
 
            AdsManager.HideBanner();

@@ -43,6 +43,8 @@ public class RaceTests
         Play.Until(() => Play.Shown("fonts1"), 3);
         Assert.False(Play.Shown("fonts0"));
         Assert.Equal("2", Play.Text("fonts1"));
+        Play.Do("wait 0.1");
+        Assert.Equal(0, UnityEngine.Object.FindObjectsOfType<UIStart>()[0].image.color.a);
         Play.Until(() => Play.Shown("fonts2"), 3);
         Assert.Equal("1", Play.Text("fonts2"));
         Assert.False(Control.start);
