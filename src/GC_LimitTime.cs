@@ -13,9 +13,8 @@ public class GC_LimitTime : GameControll
 
     protected override void CalculateStar(int rank)
     {
-        float total = 0;
         // millisecond holds a fraction of a second, so 1 min 30 s and 0.5 give 90.5 seconds.
-        total = minute * 60 + second + millisecond;
+        float total = minute * 60 + second + millisecond;
         // With passTime 120, 29.5 s remain, which gives three stars.
         float surplustime = passTime - total;
         if(surplustime>=20)

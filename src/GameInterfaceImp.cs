@@ -78,9 +78,6 @@ public class GameInterfaceImp : GameInterface
 
     public override void Owed(string owedItem)
     {
-        string text1 = "Get ";
-        string text2 = " Diamonds";
-
         switch (owedItem)
         {
             case "removeads":

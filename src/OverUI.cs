@@ -163,7 +163,6 @@ public class OverView : PanelBase<OverView>
         UIGameObject.SetActive(true);
         string s = ":";
         string d = "00";
-        string f = "0.0";
         // Lights the first oa.star stars, so oa.star must not exceed stars.Length.
         for (int i = 0; i < oa.star; i++)
         {
