@@ -128,7 +128,7 @@ public class CarsView : PanelBase<CarsView> {
             if (value) {
                 localPosition = new Vector3(btnBuyCarPos.x, btnBuyCarPos.y - 200, btnBuyCarPos.z);
                 btnBuyCarRct.localPosition = localPosition;
-                UIAnimation.Instance.TransfromPosition(btnBuyCarRct, localPosition, btnBuyCarPos, 0.3f, 0);
+                UIAnimation.Instance.TransformPosition(btnBuyCarRct, localPosition, btnBuyCarPos, 0.3f, 0);
                
                 objLock.gameObject.SetActive(true);
                 objUnLocked.gameObject.SetActive(false);
@@ -160,7 +160,7 @@ public class CarsView : PanelBase<CarsView> {
         RegisterBtn(btnPreCar, OnBtnNextCarClick, false);
         RegisterBtn(btnBuyCar, OnBtnBuyCar);
         RegisterBtn(btnGetFree, OnBtnGetFreeClick);
-        RegisterBtn(btnOpenShop, OnOpenShowPanel);
+        RegisterBtn(btnOpenShop, OnOpenShopPanel);
         RegisterBtn(btnGetNos, () => {
             SoundManager.Instance.PlayAudio("click");
             ShopView.Instance.ShowShopNosPanel();
@@ -206,7 +206,7 @@ public class CarsView : PanelBase<CarsView> {
         txtCarNamePos = txtCarNameRct.localPosition;
         btnNextRct = btnNext.GetComponent<RectTransform>();
         btnNextPos = btnNextRct.localPosition;
-        objUnLockedPos = objUnLocked.localPosition; ;
+        objUnLockedPos = objUnLocked.localPosition;
     }
     /// <summary>
     /// Once all three gifts are owned, the special-offer button is hidden. Nothing here shows it
@@ -231,17 +231,17 @@ public class CarsView : PanelBase<CarsView> {
         // btnNext slides in from 100 units to the right, and the unlocked group rises from 100
         // units below.
         localPosition = new Vector3(btnNextPos.x+100, btnNextPos.y, btnNextPos.z);
-        UIAnimation.Instance.TransfromPosition(btnNextRct, localPosition, btnNextPos, 0.2f, 0);
+        UIAnimation.Instance.TransformPosition(btnNextRct, localPosition, btnNextPos, 0.2f, 0);
         localPosition = new Vector3(objUnLockedPos.x, objUnLockedPos.y - 100, objUnLockedPos.z);
-        UIAnimation.Instance.TransfromPosition(objUnLocked, localPosition, objUnLockedPos, 0.2f, 0);
+        UIAnimation.Instance.TransformPosition(objUnLocked, localPosition, objUnLockedPos, 0.2f, 0);
         
 
         // The info panel overshoots. It goes from 100 left to 50 right of rest in 0.2 s, then back
         // to rest after a 0.3 s delay.
-        Vector3 ss = new Vector3(imgCarInfoPos.x - 100, imgCarInfoPos.y, imgCarInfoPos.z);
-        Vector3 ss2 = new Vector3(imgCarInfoPos.x + 50, imgCarInfoPos.y, imgCarInfoPos.z);
-        UIAnimation.Instance.TransfromPosition(imgCarInfoRct, ss,ss2, 0.2f, 0);
-        UIAnimation.Instance.TransfromPosition(imgCarInfoRct, ss2,imgCarInfoPos, 0.2f, 0.3f);
+        Vector3 overshootFrom = new Vector3(imgCarInfoPos.x - 100, imgCarInfoPos.y, imgCarInfoPos.z);
+        Vector3 overshootTo = new Vector3(imgCarInfoPos.x + 50, imgCarInfoPos.y, imgCarInfoPos.z);
+        UIAnimation.Instance.TransformPosition(imgCarInfoRct, overshootFrom,overshootTo, 0.2f, 0);
+        UIAnimation.Instance.TransformPosition(imgCarInfoRct, overshootTo,imgCarInfoPos, 0.2f, 0.3f);
         // Switching to the right music follows the car being shown. The check skips PlayBGM when
         // BGM0 is already the clip, so the track does not restart on every visit.
         ShowCar(CarManager.Instance.currentCar.id, CarManager.Instance.currentCar);
@@ -269,7 +269,7 @@ public class CarsView : PanelBase<CarsView> {
         Ads.ads.showCpAd();
 
     }
-    private void OnOpenShowPanel() {
+    private void OnOpenShopPanel() {
         SoundManager.Instance.PlayAudio("TapOK");
 
         ShopView.Instance.ShowShopNomalPanel(0);
@@ -306,7 +306,7 @@ public class CarsView : PanelBase<CarsView> {
             btnPreCar.gameObject.SetActive(true);
             btnNextCar.gameObject.SetActive(true);
             // Slides the info panel back from the upgrade offset to its rest position.
-            UIAnimation.Instance.TransfromPosition(imgCarInfoRct,imgCarInfoRct.localPosition,imgCarInfoPos, 0.2f, 0);
+            UIAnimation.Instance.TransformPosition(imgCarInfoRct,imgCarInfoRct.localPosition,imgCarInfoPos, 0.2f, 0);
         }
         else {
             DestroyCar();
@@ -435,8 +435,8 @@ public class CarsView : PanelBase<CarsView> {
         // The upgrade panel starts 200 units below its rest position and rises into place. The
         // info panel moves to the position of imgCarInfoToPos.
         imgUpRct.localPosition= new Vector3(imgUpPos.x, imgUpPos.y-200, imgUpPos.z);
-        UIAnimation.Instance.TransfromPosition(imgUpRct, imgUpRct.localPosition, imgUpPos, 0.3f, 0);
-        UIAnimation.Instance.TransfromPosition(imgCarInfoRct,imgCarInfoPos, imgCarInfoToUpPos,0.3f, 0);
+        UIAnimation.Instance.TransformPosition(imgUpRct, imgUpRct.localPosition, imgUpPos, 0.3f, 0);
+        UIAnimation.Instance.TransformPosition(imgCarInfoRct,imgCarInfoPos, imgCarInfoToUpPos,0.3f, 0);
         Ads.ads.showCpAd();
 
     }
@@ -510,7 +510,7 @@ public class CarsView : PanelBase<CarsView> {
         GameManager.ShowAchievementsRequested();
     }
     private void OnBtnSetClick() {
-        SetView.Instance.ShowSeting();
+        SetView.Instance.ShowSetting();
         SoundManager.Instance.PlayAudio("click");
         Ads.ads.showCpAd();
     }
@@ -554,7 +554,7 @@ public class CarsView : PanelBase<CarsView> {
     /// CurrCarObj refers to at the end, not obj. With setParent, it makes obj the current car and
     /// re-enables switching.
     /// </summary>
-    IEnumerator TransfromPos(Transform obj, Vector3 from, Vector3 to, float time,bool hide,bool setParent) {
+    IEnumerator TransformPos(Transform obj, Vector3 from, Vector3 to, float time,bool hide,bool setParent) {
         float timer = 0.0f;
         while (timer < time) {
             yield return 1;
@@ -587,8 +587,8 @@ public class CarsView : PanelBase<CarsView> {
         txtCarNameRct.localPosition= new Vector3(txtCarNamePos.x + Screen.width, txtCarNamePos.y, txtCarNamePos.z);
         txtCarName.text = car.name;
         txtCarCoin.text = car.price.ToString();
-        UIAnimation.Instance.TransfromPosition(imgLevelRct, imgLevelRct.localPosition,imgLevelPos, 0.3f, 0);
-        UIAnimation.Instance.TransfromPosition(txtCarNameRct, txtCarNameRct.localPosition,txtCarNamePos,0.3f, 0);
+        UIAnimation.Instance.TransformPosition(imgLevelRct, imgLevelRct.localPosition,imgLevelPos, 0.3f, 0);
+        UIAnimation.Instance.TransformPosition(txtCarNameRct, txtCarNameRct.localPosition,txtCarNamePos,0.3f, 0);
         UpdateTextCarInfo(car);
         // carLevel must have an entry for every value of car.carLevel cast to int.
         imgLevel.sprite = carLevel[(int)car.carLevel];
@@ -695,7 +695,7 @@ public class CarsView : PanelBase<CarsView> {
         if (CarManager.Instance.currentCar.Locked) {
             MessageWindow.Instance.ShowMessage("解锁");
         }
-        else if (CarManager.Instance.currentCar.SpeedLevel == 4) {
+        else if (CarManager.Instance.currentCar.SpeedMax) {
             MessageWindow.Instance.ShowMessage("最高等级");
         }
         else if (CarManager.Instance.currentCar.CoinsOrDia) {
@@ -734,7 +734,7 @@ public class CarsView : PanelBase<CarsView> {
         if (CarManager.Instance.currentCar.Locked) {
             MessageWindow.Instance.ShowMessage("解锁");
         }
-        else if (CarManager.Instance.currentCar.BrakeLevel == 4) {
+        else if (CarManager.Instance.currentCar.BrakeMax) {
             MessageWindow.Instance.ShowMessage("最高等级");
         }
         else if (CarManager.Instance.currentCar.CoinsOrDia) {
@@ -774,7 +774,7 @@ public class CarsView : PanelBase<CarsView> {
         if (CarManager.Instance.currentCar.Locked) {
             MessageWindow.Instance.ShowMessage("解锁");
         }
-        else if (CarManager.Instance.currentCar.FuelLevel == 4) {
+        else if (CarManager.Instance.currentCar.FuelMax) {
             MessageWindow.Instance.ShowMessage("最高等级");
         }
         else if (CarManager.Instance.currentCar.CoinsOrDia) {
@@ -814,7 +814,7 @@ public class CarsView : PanelBase<CarsView> {
         if (CarManager.Instance.currentCar.Locked) {
             MessageWindow.Instance.ShowMessage("解锁");
         }
-        else if (CarManager.Instance.currentCar.AccLevel == 4) {
+        else if (CarManager.Instance.currentCar.AccMax) {
             MessageWindow.Instance.ShowMessage("最高等级");
         }
         else if (CarManager.Instance.currentCar.CoinsOrDia) {
@@ -865,8 +865,8 @@ public class CarsView : PanelBase<CarsView> {
     /// </summary>
     void ShowCar(int id,Car carInfo,bool next)
     {
-        GameObject ntext=  ShowCar(id, next);
-        playShare = ntext.GetComponent<PlayShare>();
+        GameObject newCar=  ShowCar(id, next);
+        playShare = newCar.GetComponent<PlayShare>();
         ShowCarColor();
         UpdateInfo(carInfo);
     }
@@ -888,8 +888,8 @@ public class CarsView : PanelBase<CarsView> {
             car.transform.parent = Pos2;
 
             car.transform.localScale = Vector3.one;
-            StartCoroutine(TransfromPos(CurrCarObj.transform, CarPos.position, Pos1.position, 0.3f, true, false));
-            StartCoroutine(TransfromPos(car.transform, Pos2.position, CarPos.position, 0.3f, false, true));
+            StartCoroutine(TransformPos(CurrCarObj.transform, CarPos.position, Pos1.position, 0.3f, true, false));
+            StartCoroutine(TransformPos(car.transform, Pos2.position, CarPos.position, 0.3f, false, true));
         }
         else {
             car.transform.position = Pos1.position;
@@ -897,8 +897,8 @@ public class CarsView : PanelBase<CarsView> {
             car.transform.parent = Pos1;
 
             car.transform.localScale = Vector3.one;
-            StartCoroutine(TransfromPos(CurrCarObj.transform, CarPos.position, Pos2.position, 0.3f, true, false));
-            StartCoroutine(TransfromPos(car.transform, Pos1.position, CarPos.position, 0.3f, false, true));
+            StartCoroutine(TransformPos(CurrCarObj.transform, CarPos.position, Pos2.position, 0.3f, true, false));
+            StartCoroutine(TransformPos(car.transform, Pos1.position, CarPos.position, 0.3f, false, true));
         }
         return car;
 

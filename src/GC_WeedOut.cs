@@ -48,7 +48,7 @@ public class GC_WeedOut :GameControll
             // The counter resets after each removal, so a car goes every twenty seconds.
             if (weedOutTimer == 20)
             {
-                WeekOut();
+                WeedOut();
                 weedOutTimer = 0;
             }
             if (second >= 60)
@@ -86,7 +86,7 @@ public class GC_WeedOut :GameControll
     /// <summary>
     /// 淘汰机制
     /// </summary>
-    public void WeekOut()
+    public void WeedOut()
     {
         int index = 0;
         for (int i = 0; i < cars.Count; i++)

@@ -163,7 +163,7 @@ public abstract class GameControll
 
     /// <summary>
     /// The race starts: every car drives (the AI cars by their AI), the player's gas is on, the
-    /// RCC camera (off since GamePlay.StarGame) is on again and the race panels show.
+    /// RCC camera (off since GamePlay.StartGame) is on again and the race panels show.
     /// </summary>
     public virtual void GameRacing()
     {

@@ -143,6 +143,6 @@ public static class GameData
     public static int[] aiMaxSpeed = {130, 130, 130, 130, 130, 155, 155, 155, 155, 155, 180, 180, 180, 180, 180, 205, 205, 205, 205, 205, 230, 230, 230, 230, 230};
     public static int[] aiAcc = {2000, 2000, 2000, 2000, 2000, 2500, 2500, 2500, 2500, 2500, 3000, 3000, 3000, 3000, 3000, 3500, 3500, 3500, 3500, 3500, 4000, 4000, 4000, 4000, 4000};
     public static float[] limitTimePassTime = {50, 45, 40, 36, 32};
-    public static int[] unLcokedStars = {0, 12, 30, 50, 75};
+    public static int[] unLockedStars = {0, 12, 30, 50, 75};
     public static int[] unLockedDiamond = {0, 20, 50, 100, 200};
 }

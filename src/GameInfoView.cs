@@ -69,7 +69,7 @@ public class GameInfoView : PanelBase<GameInfoView>
         float floatSec = time - (min * 60f);
         int second = (int)floatSec;
         // The fraction of a second in hundredths, as the race clock shows it.
-        float floatMilSec = (floatSec - (float)second) * 100;
+        float floatMilSec = (floatSec - second) * 100;
 
         switch (index)
         {
@@ -116,12 +116,12 @@ public class GameInfoView : PanelBase<GameInfoView>
         }
     }
 
-    private bool aniing = false;
+    private bool animating = false;
     public void full2Animation()
     {
 
         // This guard stops a second coroutine from fighting the running one over fillAmount.
-        if (!aniing)
+        if (!animating)
         {
             StartCoroutine(FullAni());
     
@@ -130,7 +130,7 @@ public class GameInfoView : PanelBase<GameInfoView>
 
     IEnumerator FullAni()
     {      
-        aniing = true;
+        animating = true;
         float t = 1f;
         while (t > 0f)
         {
@@ -142,7 +142,7 @@ public class GameInfoView : PanelBase<GameInfoView>
         }
         // The last frame can push t below zero, so the bar is reset to full after the drain.
         imgfull2.fillAmount = 1f;
-        aniing = false;
+        animating = false;
     }
 
 

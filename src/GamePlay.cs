@@ -74,13 +74,13 @@ public class GamePlay : MonoBehaviour
 	/// to an end marker, about 6 s in total. The RCC camera is disabled here and is not re-enabled
 	/// in this method. fireStartPos is removed 5 s after the level camera is destroyed.
 	/// </summary>
-	public IEnumerator StarGame()
+	public IEnumerator StartGame()
 	{
 		currentLevel.fireEndPos.gameObject.SetActive(false);
 		RCC_Camera.Instance.cam.enabled = false;
 		float time0=0;
+		float time1=0;
 		float time2=0;
-		float time=0;
 		while (time0<2)
 		{
 			time0 += Time.deltaTime;
@@ -90,19 +90,19 @@ public class GamePlay : MonoBehaviour
 			currentLevel.camera.transform.position = Vector3.Lerp(currentLevel.pos0start.position,currentLevel.pos0end.position,(time0/2));
 			currentLevel.camera.transform.rotation = Quaternion.Lerp(currentLevel.pos0start.rotation,currentLevel.pos0end.rotation,(time0/2));
 		}
+		while (time1<2)
+		{
+			time1 += Time.deltaTime;
+			yield return time1;
+			currentLevel.camera.transform.position = Vector3.Lerp(currentLevel.pos1start.position,currentLevel.pos1end.position,(time1/2));
+			currentLevel.camera.transform.rotation = Quaternion.Lerp(currentLevel.pos1start.rotation,currentLevel.pos1end.rotation,(time1/2));
+		}
 		while (time2<2)
 		{
 			time2 += Time.deltaTime;
 			yield return time2;
-			currentLevel.camera.transform.position = Vector3.Lerp(currentLevel.pos1start.position,currentLevel.pos1end.position,(time2/2));
-			currentLevel.camera.transform.rotation = Quaternion.Lerp(currentLevel.pos1start.rotation,currentLevel.pos1end.rotation,(time2/2));
-		}
-		while (time<2)
-		{
-			time += Time.deltaTime;
-			yield return time;
-			currentLevel.camera.transform.position = Vector3.Lerp(currentLevel.pos2start.position,currentLevel.pos2end.position,(time/2));
-			currentLevel.camera.transform.rotation = Quaternion.Lerp(currentLevel.pos2start.rotation,currentLevel.pos2end.rotation,(time/2));
+			currentLevel.camera.transform.position = Vector3.Lerp(currentLevel.pos2start.position,currentLevel.pos2end.position,(time2/2));
+			currentLevel.camera.transform.rotation = Quaternion.Lerp(currentLevel.pos2start.rotation,currentLevel.pos2end.rotation,(time2/2));
 		}
 		Destroy(currentLevel.camera.gameObject);
 		yield return new WaitForSeconds(5);

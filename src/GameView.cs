@@ -207,7 +207,7 @@ public class GameView : PanelBase<GameView>
 				InputSystem.Instance.right = b;
 				break;
 		}
-		PanelBase<GuideView>.Instance.OnBtnStreeClick();
+		PanelBase<GuideView>.Instance.OnBtnSteerClick();
 		AddEventAlways(btnSteerLeft, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
 		AddEventAlways(btnSteerRight, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
 	}
@@ -254,8 +254,8 @@ public class GameView : PanelBase<GameView>
 	public void AddEventForSteerSecondInGuideScene()
 	{
 		AddEventAlways(btnSteerLeft, BtnSteerSecondDown, BtnSteerSecondUp);
-		AddEventAlways(btnBrakeG, BtnBrakeSceondDown, BtnBrakeSceondUp);
-		AddEventAlways(btnBrakeA1, BtnBrakeSceondDown, BtnBrakeSceondUp);
+		AddEventAlways(btnBrakeG, BtnBrakeSecondDown, BtnBrakeSecondUp);
+		AddEventAlways(btnBrakeA1, BtnBrakeSecondDown, BtnBrakeSecondUp);
 	}
 	private void BtnSteerSecondDown(GameObject go) => BtnSteerInGuideSceneSecond(go, true);
 	private void BtnSteerSecondUp(GameObject go) => BtnSteerInGuideSceneSecond(go, false); 
@@ -269,8 +269,8 @@ public class GameView : PanelBase<GameView>
 				break;
 		}
 	}
-	private void BtnBrakeSceondDown(GameObject go) => BtnBrakeInGuideSceneSecond(go, true);
-	private void BtnBrakeSceondUp(GameObject go) => BtnBrakeInGuideSceneSecond(go, false);
+	private void BtnBrakeSecondDown(GameObject go) => BtnBrakeInGuideSceneSecond(go, true);
+	private void BtnBrakeSecondUp(GameObject go) => BtnBrakeInGuideSceneSecond(go, false);
 	private void BtnBrakeInGuideSceneSecond(GameObject go, bool b)
 	{
 		switch (go.name)

@@ -28,7 +28,7 @@ public class GameWLManager
 	}
 	public void loadTextures()
 	{
-		FileManager fmm = new FileManager();
+		FileManager fileManager = new FileManager();
 		for (int i = 0; i < gameWLS.Count; i++)
 		{
 			GameWL gameWl = (GameWL)gameWLS[i];
@@ -37,7 +37,7 @@ public class GameWLManager
 			gameWl.texture = new Texture2D(1, 1);
 			try
 			{
-				gameWl.texture.LoadImage(fmm.ReadFile(fmm.PathForFile(gameWl.filename)));
+				gameWl.texture.LoadImage(fileManager.ReadFile(fileManager.PathForFile(gameWl.filename)));
 				// Scaled by the ad scale factors with truncation, e.g. 200x100 at xScale = yScale
 				// = 1.5 gives 300x150.
 				TextureScale.Bilinear(gameWl.texture, (int)(gameWl.texture.width*LcAds.xScale), (int)(gameWl.texture.height*LcAds.yScale));

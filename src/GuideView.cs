@@ -432,7 +432,7 @@ public class GuideView : PanelBase<GuideView>
     /// <summary>
     /// Ends the arrow steering step. Play resumes with only the two steer buttons usable.
     /// </summary>
-    public void OnBtnStreeClick()
+    public void OnBtnSteerClick()
     {
         ForbiddenBtn();
         Time.timeScale = 1;

@@ -119,23 +119,23 @@ public class MapManager
         {
             return;
         }
-        if (pm.AmaterueLocked && GameData.unLcokedStars[0] <= stars)
+        if (pm.AmaterueLocked && GameData.unLockedStars[0] <= stars)
         {
             pm.AmaterueLocked = false;
         }
-        if (pm.UrbanLocked && GameData.unLcokedStars[1] <= stars)
+        if (pm.UrbanLocked && GameData.unLockedStars[1] <= stars)
         {
             pm.UrbanLocked = false;
         }
-        if (pm.ClubLocked && GameData.unLcokedStars[2] <= stars)
+        if (pm.ClubLocked && GameData.unLockedStars[2] <= stars)
         {
             pm.ClubLocked = false;
         }
-        if (pm.ProfessionalLocked && GameData.unLcokedStars[3] <= stars)
+        if (pm.ProfessionalLocked && GameData.unLockedStars[3] <= stars)
         {
             pm.ProfessionalLocked = false;
         }
-        if (pm.ClassicLocked && GameData.unLcokedStars[4] <= stars)
+        if (pm.ClassicLocked && GameData.unLockedStars[4] <= stars)
         {
             pm.ClassicLocked = false;
         }

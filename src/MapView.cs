@@ -120,7 +120,7 @@ public class MapView : PanelBase<MapView> {
 		base.Awake();
 		RegisterBtn (btnPlay, OnBtnPlayClick);	
 		RegisterBtn (btnBack, OnBtnBackClick);
-		RegisterBtn (btnOpenShop, OnOpenShowPanel);
+		RegisterBtn (btnOpenShop, OnOpenShopPanel);
 		RegisterBtn (btnGetNos, () => {
 			PanelBase<ShopView>.Instance.ShowShopNosPanel ();
 		});
@@ -184,9 +184,7 @@ public class MapView : PanelBase<MapView> {
 
 		int needDiamond= GameData.unLockedDiamond[i];
 
-		bool b =PlayerManager.Instance.GetTickets(needDiamond);
-
-		if (b==false)
+		if (!PlayerManager.Instance.GetTickets(needDiamond))
 		{
 			MessageWindow.Instance.ShowMessage("没有足够的钻石");
 
@@ -247,7 +245,7 @@ public class MapView : PanelBase<MapView> {
 
 	}
 
-	void OnOpenShowPanel()
+	void OnOpenShopPanel()
 	{
 		PanelBase<ShopView>.Instance.ShowShopNomalPanel (0);
 	}
@@ -366,11 +364,11 @@ public class MapView : PanelBase<MapView> {
 		btnUnLockedClassic.gameObject.SetActive(PlayerManager.Instance.ClassicLocked);
 
 
-		txtUnLockedAmateur.text = GameData.unLcokedStars [0].ToString ();
-		txtUnLockedUrban.text = GameData.unLcokedStars [1].ToString ();
-		txtUnLockedClub.text = GameData.unLcokedStars [2].ToString ();
-		txtUnLockedProfe.text = GameData.unLcokedStars [3].ToString ();
-		txtUnLockedClassic.text = GameData.unLcokedStars [4].ToString ();
+		txtUnLockedAmateur.text = GameData.unLockedStars [0].ToString ();
+		txtUnLockedUrban.text = GameData.unLockedStars [1].ToString ();
+		txtUnLockedClub.text = GameData.unLockedStars [2].ToString ();
+		txtUnLockedProfe.text = GameData.unLockedStars [3].ToString ();
+		txtUnLockedClassic.text = GameData.unLockedStars [4].ToString ();
 
 		// Each track gives at most three stars, so a tier of 4 tracks shows e.g. "5/12".
 		txtstarAmateur.text = MapManager.Instance.AmateurStar + "/" + MapManager.Instance.Amateur.Count * 3;
@@ -379,7 +377,7 @@ public class MapView : PanelBase<MapView> {
 		txtstarProfessional.text = MapManager.Instance.ProfessionalStar + "/" + MapManager.Instance.Professional.Count * 3;
 		txtstarClassic.text = MapManager.Instance.ClassicStar + "/" + MapManager.Instance.Classic.Count * 3;
 		Vector3 a=new Vector3(imgSelectGameLevelPos.x+Screen.width ,imgSelectGameLevelPos.y,imgSelectGameLevelPos.z);
-		UIAnimation.Instance.TransfromPosition (imgSelectGameLevelRct, a , imgSelectGameLevelPos, 0.3f,0f,false);
+		UIAnimation.Instance.TransformPosition (imgSelectGameLevelRct, a , imgSelectGameLevelPos, 0.3f,0f,false);
 	}
 
 
@@ -471,9 +469,9 @@ public class MapView : PanelBase<MapView> {
 		
 		Vector3 imgSelectGameLevelToPos=new Vector3(imgSelectGameLevelPos.x+Screen.width ,imgSelectGameLevelPos.y,imgSelectGameLevelPos.z);
 		
-		UIAnimation.Instance.TransfromPosition (imgSelectGameLevelRct, imgSelectGameLevelRct.localPosition, imgSelectGameLevelToPos,0.3f,0,true);
+		UIAnimation.Instance.TransformPosition (imgSelectGameLevelRct, imgSelectGameLevelRct.localPosition, imgSelectGameLevelToPos,0.3f,0,true);
 		
-		UIAnimation.Instance.TransfromPosition (imgSelectGameMapRct,imgSelectGameMapFromPos,imgSelectGameMapPos,0.3f,0.1f,false);
+		UIAnimation.Instance.TransformPosition (imgSelectGameMapRct,imgSelectGameMapFromPos,imgSelectGameMapPos,0.3f,0.1f,false);
 		
 		imgSelectGameLevel.gameObject.SetActive(false);
 
@@ -512,7 +510,7 @@ public class MapView : PanelBase<MapView> {
 			// sceneId indexes sceneName and sceneSprite, and gameMode indexes modename; these
 			// arrays must cover every value the data uses.
 			m.Init(args[i].id, i,sceneName[args[i].sceneId],sceneSprite[args[i].sceneId],modename[args[i].gameMode],args[i].star,args[i].lockedStarNum,args[i].locked);
-            m.Click+= new Action<int, int>(MapClick);
+            m.Click+= MapClick;
 			mapList.Add(o);
 		}
 
@@ -573,7 +571,7 @@ public class MapView : PanelBase<MapView> {
 		// Play is enabled only for an unlocked track whose car limit is AnyCar or equals the
 		// current car's level.
 		btnPlay.interactable = (MapManager.Instance.currentMap.limitCar == CarLevel.AnyCar || MapManager.Instance.currentMap.limitCar == CarManager.Instance.currentCar.carLevel) && (MapManager.Instance.currentMap.Locked == false);
-		UIAnimation.Instance.TransfromPosition(BtnPlayRct, imgBtnPlayFromPos, imgBtnPlayToPos, 0.2f, 0);
+		UIAnimation.Instance.TransformPosition(BtnPlayRct, imgBtnPlayFromPos, imgBtnPlayToPos, 0.2f, 0);
 		}
 
 	public void MapClick(int id, int index)

@@ -26,9 +26,9 @@ public class PauseView : PanelBase<PauseView> {
 
         RegisterBtn(btnResume, OnBtnResumeClick);
         // true goes to the garage, and false reloads the current scene.
-        RegisterBtn(btnMenu, OnBtnLoadScen,true);
-        RegisterBtn(btnRestart, OnBtnLoadScen,false);
-        RegisterBtn(btnShowSet, OnBtnShwoSetClick);
+        RegisterBtn(btnMenu, OnBtnLoadScene,true);
+        RegisterBtn(btnRestart, OnBtnLoadScene,false);
+        RegisterBtn(btnShowSet, OnBtnShowSetClick);
         RegisterBtn(btnSound, OnBtnSoundClick);
         RegisterBtn(btnCloseSet, OnBtnCloseSet);
         RegisterBtn(btnGame1, OnBtnOpenGame,1);
@@ -86,7 +86,7 @@ public class PauseView : PanelBase<PauseView> {
         // GamePause.
         GameMgr.Instance.GamePause(true);
     }
-    void OnBtnLoadScen(bool b)
+    void OnBtnLoadScene(bool b)
     {
         // timeScale is static and survives scene loads, so it is reset before leaving.
         Time.timeScale = 1;
@@ -110,7 +110,7 @@ public class PauseView : PanelBase<PauseView> {
             AdsManager.ShowBanner();
         }
     }
-    void OnBtnShwoSetClick()
+    void OnBtnShowSetClick()
     {
         ShowSet(SetManager.Instance.MusicVolume, SetManager.Instance.SoundVolume);
     }

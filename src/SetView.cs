@@ -62,8 +62,8 @@ public class SetView : PanelBase<SetView>
     {
         SetManager.Instance.Blur = !SetManager.Instance.Blur;
         // The label is the reverse of the mute label: "On" when Blur is true.
-        UpdateBulr(!SetManager.Instance.Blur ? "Off" : "On");
-        UpdateBulr(SetManager.Instance.Blur);
+        UpdateBlur(!SetManager.Instance.Blur ? "Off" : "On");
+        UpdateBlur(SetManager.Instance.Blur);
     }
 
     void OnBtnCloseClick()
@@ -74,13 +74,13 @@ public class SetView : PanelBase<SetView>
         CloseApply();
     }
 
-    public void ShowSeting()
+    public void ShowSetting()
     {
         ShowSetWindow();
         UpdateSound(!SetManager.Instance.SoundMute ? "On" : "Off");
-        UpdateBulr(!SetManager.Instance.Blur ? "Off" : "On");
+        UpdateBlur(!SetManager.Instance.Blur ? "Off" : "On");
         UpdateSound(!SetManager.Instance.SoundMute);
-        UpdateBulr(SetManager.Instance.Blur);
+        UpdateBlur(SetManager.Instance.Blur);
 
         // Setting these values fires the listeners from Awake, so opening the panel writes the
         // stored values back to SetManager and the audio sources.
@@ -121,12 +121,12 @@ public class SetView : PanelBase<SetView>
             imgSound.gameObject.SetActive(b);
     }
 
-    public void UpdateBulr(string str)
+    public void UpdateBlur(string str)
     {
         txtBlur.text = str;
     }
 
-    public void UpdateBulr(bool b)
+    public void UpdateBlur(bool b)
     {
         if (imgBlur)
             imgBlur.gameObject.SetActive(b);

@@ -92,7 +92,7 @@ public class ShopView : PanelBase<ShopView>
         {
             case 0:
                 // Costs 5 diamonds and gives 2000 coins; item 4 costs 10 and gives 5000.
-                Shop0(5, 2000);
+                BuyCoinsWithDiamonds(5, 2000);
                 break;
             case 1:
                 GameManager.OpenPay("100.diamonds", null, true);
@@ -104,7 +104,7 @@ public class ShopView : PanelBase<ShopView>
                 GameManager.OpenPay("340.diamonds", null, true);
                 break;
             case 4:
-                Shop0(10, 5000);
+                BuyCoinsWithDiamonds(10, 5000);
                 break;
             case 5:
                 GameManager.OpenPay("600.diamonds", null, true);
@@ -300,7 +300,7 @@ public class ShopView : PanelBase<ShopView>
     /// <summary>
     /// Spends dia diamonds for coin coins; GetTickets reports whether the player had enough.
     /// </summary>
-    void Shop0(int dia, int coin)
+    void BuyCoinsWithDiamonds(int dia, int coin)
     {
         if (PlayerManager.Instance.GetTickets(dia))
         {

@@ -41,7 +41,7 @@ public class Sign : MonoBehaviour
 
     private void OnBtnSignClick()
     {
-        GetArardAndUplastSign();
+        GetAwardAndUpdateLastSign();
     }
     private void OnBtnCloseClick()
     {
@@ -91,7 +91,7 @@ public class Sign : MonoBehaviour
 
 
 
-    private void GetArardAndUplastSign()
+    private void GetAwardAndUpdateLastSign()
     {
         // The reward for each day is fixed here, one case per day.
         switch (signNum)

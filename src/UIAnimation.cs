@@ -59,7 +59,7 @@ public class UIAnimation : MonoBehaviour
     /// <param name="to">变化之中的最终值</param>
     /// <param name="time">变化的持续时间</param>
     /// <param name="waitTime">延迟改变的值</param>
-    public void TransfromPosition(RectTransform rct, Vector3 from, Vector3 to, float time,
+    public void TransformPosition(RectTransform rct, Vector3 from, Vector3 to, float time,
         float waitTime = 0)
     {
         StartCoroutine(TransPos(rct, from, to, time, waitTime));
@@ -74,7 +74,7 @@ public class UIAnimation : MonoBehaviour
     /// <param name="time">变化的持续时间</param>
     /// <param name="waitTime">延迟改变的值</param>
     /// <param name="hide">结束是否隐藏的开关</param>
-    public void TransfromPosition(RectTransform rct, Vector3 from, Vector3 to, float time,
+    public void TransformPosition(RectTransform rct, Vector3 from, Vector3 to, float time,
         float waitTime, bool hide)
     {
         StartCoroutine(TransPos(rct, from, to, time, waitTime, hide));
@@ -88,7 +88,7 @@ public class UIAnimation : MonoBehaviour
     /// <param name="to">变化之中的最终值</param>
     /// <param name="time">变化的持续时间</param>
     /// <param name="waitTime">延迟改变的值</param>
-    public void TransfromColor(Image img, Color from, Color to, float time,  float waitTime = 0)
+    public void TransformColor(Image img, Color from, Color to, float time,  float waitTime = 0)
     {
         StartCoroutine(TransColor(img, from, to, time, waitTime));
     }
@@ -102,7 +102,7 @@ public class UIAnimation : MonoBehaviour
     /// <param name="to">变化之中的最终值</param>
     /// <param name="time">变化的持续时间</param>
     /// <param name="waitTime">延迟改变的值</param>
-    public void TransfromScale(RectTransform rct, Vector3 from, Vector3 to, float time,
+    public void TransformScale(RectTransform rct, Vector3 from, Vector3 to, float time,
         float waitTime = 0)
     {
         StartCoroutine(TransScale(rct, from, to, time, waitTime));

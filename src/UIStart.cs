@@ -24,7 +24,7 @@ public class UIStart : MonoBehaviour
         Color alfa = new Color(255f/255,255f/255,255f/255,0f/255);
         
         // Started on GamePlay so it keeps running after this object is destroyed.
-        GamePlay.Instance.StartCoroutine(GamePlay.Instance.StarGame());
+        GamePlay.Instance.StartCoroutine(GamePlay.Instance.StartGame());
         SoundManager.Instance.PlayAudio("lap_count");
         GamePlay.Instance.currentLevel.fonts[0].gameObject.SetActive(true);
         GamePlay.Instance.currentLevel.fonts[1].gameObject.SetActive(false);
@@ -87,14 +87,14 @@ public class UIStart : MonoBehaviour
     IEnumerator ImageAlpha()
     {
         float time = 0f;
-        Color form = new Color(0, 0, 0, 0f);
+        Color from = new Color(0, 0, 0, 0f);
         Color to = new Color(0, 0, 0, 1f);
         while (time < 0.5f)
         {
             yield return 1f;
             // The last step can overshoot 0.5; Color.Lerp clamps t to 1.
             time += Time.deltaTime;
-            image.color=Color.Lerp(form, to, time / 0.5f);
+            image.color=Color.Lerp(from, to, time / 0.5f);
         }
     }
 }
