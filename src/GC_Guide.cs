@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class GC_Guide : GameControll {
 
 
-	bool isFristAddFullMax;
+	bool isFirstAddFullMax;
 
 	public override void GameStart(RCC_AIWaypointsContainer[] points, Transform[] aiSpawnPoint)
 	{
@@ -101,11 +101,11 @@ public class GC_Guide : GameControll {
         {
         fullTime = CarManager.Instance.currentCar.CurrentFuel;
 
-            if (!isFristAddFullMax)
+            if (!isFirstAddFullMax)
             {
                 PanelBase<GameView>.Instance.InitFullGuideScene();
                 PanelBase<GuideView>.Instance.ShowHintForBtnFull();
-                isFristAddFullMax = true;
+                isFirstAddFullMax = true;
             }
         }
 

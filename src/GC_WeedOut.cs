@@ -56,13 +56,13 @@ public class GC_WeedOut :GameControll
                 minute++;
                 second = 0;
                 PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
-                if (mapFrist)
+                if (mapFirst)
                 {
                     PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
                 }
             }
             PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
-            if (mapFrist)
+            if (mapFirst)
             {
                 PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
             }
@@ -76,7 +76,7 @@ public class GC_WeedOut :GameControll
             PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
             // A fraction of 0.37 shows as 37.
             PanelBase<GameInfoView>.Instance.txtMilliSecond.text = (millisecond * 100).ToString(mm);
-            if (mapFrist)
+            if (mapFirst)
             {
                 PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = (millisecond * 100).ToString(mm);
             }

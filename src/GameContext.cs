@@ -39,7 +39,7 @@ public class GameContext : MonoBehaviour {
             for (int j = 0; j < mapManager.mapList.Count; j++) {
                 mapManager.mapList[j].Locked = false;
             }
-            pm.AmaterueLocked = false;
+            pm.AmateurLocked = false;
             pm.UrbanLocked = false;
             pm.ClubLocked = false;
             pm.ProfessionalLocked = false;

@@ -34,7 +34,7 @@ public abstract class GameControll
     /// <summary>
     /// True while the track has no best time yet; the best-time texts then follow the race clock.
     /// </summary>
-    protected bool mapFrist;
+    protected bool mapFirst;
     protected float flyTime;
     protected float safeTime;
     protected float NosTime;
@@ -144,7 +144,7 @@ public abstract class GameControll
         PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
         PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
         PanelBase<GameInfoView>.Instance.txtMilliSecond.text = 0.ToString(mm);
-        mapFrist = map.BestMinute == 0 && map.BestSecond == 0 && map.BestMillisecond == 0;
+        mapFirst = map.BestMinute == 0 && map.BestSecond == 0 && map.BestMillisecond == 0;
     }
 
     public virtual void LoadMaps()
@@ -198,13 +198,13 @@ public abstract class GameControll
                 minute++;
                 second = 0;
                 PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
-                if (mapFrist)
+                if (mapFirst)
                 {
                     PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
                 }
             }
             PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
-            if (mapFrist)
+            if (mapFirst)
             {
                 PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
             }
@@ -217,7 +217,7 @@ public abstract class GameControll
             PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
             // Hundredths, cut rather than rounded, so 0.996 shows 99 and never 100.
             PanelBase<GameInfoView>.Instance.txtMilliSecond.text = Mathf.FloorToInt(millisecond * 100).ToString(mm);
-            if (mapFrist)
+            if (mapFirst)
             {
                 PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = Mathf.FloorToInt(millisecond * 100).ToString(mm);
             }

@@ -10,7 +10,7 @@ public class GameView : PanelBase<GameView>
 	public Button btnSteerLeft, btnSteerRight, btnFullG, btnFullA1, btnFullA2, btnFullW,
 	btnBrakeW, btnBrakeG, btnBrakeA1, btnBrakeA2, btnCamera, btnPause;
 
-	[HideInInspector]public bool canDift;
+	[HideInInspector]public bool canDrift;
 	[HideInInspector]public bool btnBrakeGDown;
 	/// <summary>
 	/// Counts boost presses in the guide. Only the first and second presses trigger GuideView
@@ -44,7 +44,7 @@ public class GameView : PanelBase<GameView>
 	/// </summary>
 	public void InitInGuideScene()
 	{
-		AddEventForBrakeFristInGuideScene();
+		AddEventForBrakeFirstInGuideScene();
 		
 		btnBrakeW.image.raycastTarget = false;
 		btnBrakeG.image.raycastTarget = false;
@@ -157,7 +157,7 @@ public class GameView : PanelBase<GameView>
 
 	/// <summary>
 	/// The guide has no release handler of its own. The game-scene one is used, which calls Brake
-	/// without canDift.
+	/// without canDrift.
 	/// </summary>
 	private void OnDownAlwaysInGuideScene(GameObject go) => BtnAlwaysInGuideScene(go, true);
 
@@ -172,31 +172,31 @@ public class GameView : PanelBase<GameView>
 				InputSystem.Instance.right = b;
 				break;
 			case "btnBrakeW":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeG":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeA1":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeA2":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 		}
 	}
-	public void AddEventForSteerFristInGuideScene()
+	public void AddEventForSteerFirstInGuideScene()
 	{
-		AddEventAlways(btnSteerLeft, BtnSteerFristDown, BtnSteerFristUp);
-		AddEventAlways(btnSteerRight, BtnSteerFristDown, BtnSteerFristUp);
+		AddEventAlways(btnSteerLeft, BtnSteerFirstDown, BtnSteerFirstUp);
+		AddEventAlways(btnSteerRight, BtnSteerFirstDown, BtnSteerFirstUp);
 	}
-	private void BtnSteerFristDown(GameObject go) => BtnSteerInGuideSceneFrist(go, true);
-	private void BtnSteerFristUp(GameObject go) => BtnSteerInGuideSceneFrist(go, false);
+	private void BtnSteerFirstDown(GameObject go) => BtnSteerInGuideSceneFirst(go, true);
+	private void BtnSteerFirstUp(GameObject go) => BtnSteerInGuideSceneFirst(go, false);
 	/// <summary>
 	/// The first press or release applies input, tells GuideView, and then rewires both steering
 	/// buttons to the normal guide handlers, so this step runs once.
 	/// </summary>
-	private void BtnSteerInGuideSceneFrist(GameObject go, bool b)
+	private void BtnSteerInGuideSceneFirst(GameObject go, bool b)
 	{
 		switch (go.name)
 		{
@@ -211,34 +211,34 @@ public class GameView : PanelBase<GameView>
 		AddEventAlways(btnSteerLeft, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
 		AddEventAlways(btnSteerRight, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
 	}
-	private void AddEventForBrakeFristInGuideScene()
+	private void AddEventForBrakeFirstInGuideScene()
 	{
-		AddEventAlways(btnBrakeA1, BtnBrakeFristDown, BtnBrakeFristUp);
-		AddEventAlways(btnBrakeA2, BtnBrakeFristDown, BtnBrakeFristUp);
-		AddEventAlways(btnBrakeG, BtnBrakeFristDown, BtnBrakeFristUp);
-		AddEventAlways(btnBrakeW, BtnBrakeFristDown, BtnBrakeFristUp);
+		AddEventAlways(btnBrakeA1, BtnBrakeFirstDown, BtnBrakeFirstUp);
+		AddEventAlways(btnBrakeA2, BtnBrakeFirstDown, BtnBrakeFirstUp);
+		AddEventAlways(btnBrakeG, BtnBrakeFirstDown, BtnBrakeFirstUp);
+		AddEventAlways(btnBrakeW, BtnBrakeFirstDown, BtnBrakeFirstUp);
 	}
-	private void BtnBrakeFristDown(GameObject go) => BtnBrakeInGuideSceneFrist(go, true);
-	private void BtnBrakeFristUp(GameObject go) => BtnBrakeInGuideSceneFrist(go, false);
+	private void BtnBrakeFirstDown(GameObject go) => BtnBrakeInGuideSceneFirst(go, true);
+	private void BtnBrakeFirstUp(GameObject go) => BtnBrakeInGuideSceneFirst(go, false);
 	/// <summary>
 	/// Same one-shot pattern for the brakes: input, GuideView notice, then all four brakes are
 	/// rewired.
 	/// </summary>
-	public void BtnBrakeInGuideSceneFrist(GameObject go, bool b)
+	public void BtnBrakeInGuideSceneFirst(GameObject go, bool b)
 	{
 		switch (go.name)
 		{
 			case "btnBrakeW":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeG":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeA1":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 			case "btnBrakeA2":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 		}
 		PanelBase<GuideView>.Instance.OnBtnBrakeClick();
@@ -249,7 +249,7 @@ public class GameView : PanelBase<GameView>
 	}
 	/// <summary>
 	/// Second step: only left steer and the G and A1 brakes get handlers. Holding left is what sets
-	/// canDift.
+	/// canDrift.
 	/// </summary>
 	public void AddEventForSteerSecondInGuideScene()
 	{
@@ -265,7 +265,7 @@ public class GameView : PanelBase<GameView>
 		{
 			case "btnSteerLeft":
 				InputSystem.Instance.left = b;
-				canDift = b;
+				canDrift = b;
 				break;
 		}
 	}
@@ -276,16 +276,16 @@ public class GameView : PanelBase<GameView>
 		switch (go.name)
 		{
 			case "btnBrakeG":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				btnBrakeGDown = b;
 				break;
 			case "btnBrakeA1":
-				InputSystem.Instance.Brake(b, canDift);
+				InputSystem.Instance.Brake(b, canDrift);
 				break;
 		}
 		// Pressing the G or A1 brake while left is held ends the hint. It also gives every steer
 		// and brake button its normal guide handler.
-		if (canDift && b)
+		if (canDrift && b)
 		{
 			PanelBase<GuideView>.Instance.HintOver();
 			AddEventAlways(btnSteerRight, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);

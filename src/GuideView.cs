@@ -97,7 +97,7 @@ public class GuideView : PanelBase<GuideView>
         PanelBase<GameView>.Instance.btnSteerLeft.interactable = true;
         PanelBase<GameView>.Instance.btnSteerLeft.image.raycastTarget = true;
         PanelBase<GameView>.Instance.btnSteerRight.image.raycastTarget = true;
-        PanelBase<GameView>.Instance.AddEventForSteerFristInGuideScene();
+        PanelBase<GameView>.Instance.AddEventForSteerFirstInGuideScene();
 
     }
 
@@ -312,9 +312,9 @@ public class GuideView : PanelBase<GuideView>
 
     /// <summary>
     /// Arrow mode unlocks only the left steer button and btnBrakeA1, the pair to be held together.
-    /// Tilt mode unlocks the brake and lets CheckInputSteerDift watch the tilt.
+    /// Tilt mode unlocks the brake and lets CheckInputSteerDrift watch the tilt.
     /// </summary>
-    public void ShowHintForDift()
+    public void ShowHintForDrift()
     {
         Time.timeScale = 0;
         if (InputSystem.Instance.aControll.activeSelf == true)
@@ -333,7 +333,7 @@ public class GuideView : PanelBase<GuideView>
             PanelBase<GameView>.Instance.btnBrakeG.image.raycastTarget = true;
             PanelBase<GameView>.Instance.btnBrakeG.interactable = true;
             SetImgHandLeft(true, PanelBase<GameView>.Instance.btnBrakeG.transform);
-            guideAction = CheckInputSteerDift;
+            guideAction = CheckInputSteerDrift;
         }
         PanelBase<GameView>.Instance.AddEventForSteerSecondInGuideScene();
     }
@@ -383,14 +383,14 @@ public class GuideView : PanelBase<GuideView>
     /// Once steering passes the dead zone, play freezes. The step completes after the brake has
     /// been held for more than 0.5 s of TimeWJ.DeltaTime while steering.
     /// </summary>
-    private void CheckInputSteerDift( )
+    private void CheckInputSteerDrift( )
     {
         if (Mathf.Abs(InputSystem.Instance.carController.steerInput) > 0.05f)
         {
-            // isSet makes the canDift setup happen on the first qualifying frame only.
+            // isSet makes the canDrift setup happen on the first qualifying frame only.
             if (isSet == false)
             {
-                PanelBase<GameView>.Instance.canDift = true;
+                PanelBase<GameView>.Instance.canDrift = true;
                 Time.timeScale = 0;
                 isSet = true;
             }

@@ -179,12 +179,12 @@ public class InputSystem : MonoBehaviour {
     /// Same as Brake(bool), except the caller's flag decides whether to drift instead of the
     /// steering and speed test.
     /// </summary>
-    public void Brake(bool state, bool guideCanDift)
+    public void Brake(bool state, bool guideCanDrift)
     {
         if (state)
         {
             brake = true;
-            if (guideCanDift)
+            if (guideCanDrift)
             {
                 carController.SetDrift();
                 accelSmooth = 2.5f;

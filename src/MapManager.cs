@@ -119,9 +119,9 @@ public class MapManager
         {
             return;
         }
-        if (pm.AmaterueLocked && GameData.unLockedStars[0] <= stars)
+        if (pm.AmateurLocked && GameData.unLockedStars[0] <= stars)
         {
-            pm.AmaterueLocked = false;
+            pm.AmateurLocked = false;
         }
         if (pm.UrbanLocked && GameData.unLockedStars[1] <= stars)
         {
@@ -141,7 +141,7 @@ public class MapManager
         }
 
         // An open tier, opened by stars or bought with diamonds, opens its first track.
-        bool[] tierLocked = { pm.AmaterueLocked, pm.UrbanLocked, pm.ClubLocked, pm.ProfessionalLocked, pm.ClassicLocked };
+        bool[] tierLocked = { pm.AmateurLocked, pm.UrbanLocked, pm.ClubLocked, pm.ProfessionalLocked, pm.ClassicLocked };
         for (int level = 0; level < tierLocked.Length; level++)
         {
             List<Map> list = GetTierList(level);

@@ -196,7 +196,7 @@ public class MapView : PanelBase<MapView> {
 		{
 			case 0:
 
-				PlayerManager.Instance.AmaterueLocked=false;
+				PlayerManager.Instance.AmateurLocked=false;
 				
 				break;
 
@@ -232,7 +232,7 @@ public class MapView : PanelBase<MapView> {
 		ShowSelectGameMaps(i);
 		UpdateTopText();
 
-		btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
+		btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmateurLocked);
 		btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);
 		
 		btnUnLockedClub.gameObject.SetActive(PlayerManager.Instance.ClubLocked);
@@ -354,7 +354,7 @@ public class MapView : PanelBase<MapView> {
 		// list build.
 		imgCurrentMap.transform.SetParent (imgSelectGameMap.transform);
 		imgSelectGameMap.gameObject.SetActive(false);
-		btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
+		btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmateurLocked);
 		btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);
 
 		btnUnLockedClub.gameObject.SetActive(PlayerManager.Instance.ClubLocked);

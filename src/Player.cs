@@ -33,7 +33,7 @@ public class Player
 	private bool removeAds;
 	private bool guideed;
 	private bool gift0, gift1, gift2;
-	private bool amaterueLocked, urbanLocked, clubLocked, professionalLocked, classicLocked;
+	private bool amateurLocked, urbanLocked, clubLocked, professionalLocked, classicLocked;
 
     private int playnum, startnum;
     public Player()
@@ -56,7 +56,7 @@ public class Player
 		UnityEngine.Debug.Log("=========================================removeAds:" + removeAds);
 		// On a first launch only the amateur class is open. Urban, club, professional and classic
 		// start locked.
-		amaterueLocked = PreviewLabs.PlayerPrefs.GetBool(STR_AMATERUR_LOCKED, false);
+		amateurLocked = PreviewLabs.PlayerPrefs.GetBool(STR_AMATERUR_LOCKED, false);
 		urbanLocked = PreviewLabs.PlayerPrefs.GetBool(STR_URBAN_LOCKED, true);
 		clubLocked = PreviewLabs.PlayerPrefs.GetBool(STR_CLUB_LOCKED, true);
 		professionalLocked = PreviewLabs.PlayerPrefs.GetBool(STR_PROFESSIONAL_LOCKED, true);
@@ -81,9 +81,9 @@ public class Player
 		set{coins = value;PreviewLabs.PlayerPrefs.SetInt(STR_COINS, value);}
 	}
 
-	public bool AmaterueLocked {
-		get {return amaterueLocked;}
-		set {amaterueLocked=value; PreviewLabs.PlayerPrefs.SetBool(Player.STR_AMATERUR_LOCKED, value);}
+	public bool AmateurLocked {
+		get {return amateurLocked;}
+		set {amateurLocked=value; PreviewLabs.PlayerPrefs.SetBool(Player.STR_AMATERUR_LOCKED, value);}
 	}
 
 	public bool UrbanLocked {

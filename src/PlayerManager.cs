@@ -55,9 +55,9 @@ public class PlayerManager {
 		}
 	}
 
-	public bool AmaterueLocked {
-		get {return player.AmaterueLocked;}
-		set {player.AmaterueLocked = value;}
+	public bool AmateurLocked {
+		get {return player.AmateurLocked;}
+		set {player.AmateurLocked = value;}
 	}
 	public bool ClassicLocked {
 		get {return player.ClassicLocked;}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Set
 {
-    public bool isFrist = false;
+    public bool isFirst = false;
     /// <summary>
     /// These strings are the saved keys; renaming one drops the value stored under it.
     /// </summary>

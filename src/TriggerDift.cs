@@ -12,7 +12,7 @@ public class TriggerDift : MonoBehaviour
             if (col.transform.root.gameObject == GameMgr.Instance.gameControll.playerCarControll.gameObject)
             {
                  triggered = true;
-                PanelBase<GuideView>.Instance.ShowHintForDift();
+                PanelBase<GuideView>.Instance.ShowHintForDrift();
             }
         }
     }
